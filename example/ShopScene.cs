@@ -22,8 +22,8 @@ public class ShopScene
 		buyPopUpObj = Hidden("buyPopUp");
 		buyPopUP popUp = buyPopUpObj.AddComponent<buyPopUP>();
 		popUp.uiCamera = uiCamera;
-		Button("yes", 300, 240);
-		Button("no", 500, 240);
+		Button("yes", 300, 240, buyPopUpObj);
+		Button("no", 500, 240, buyPopUpObj);
 
 		//the menu sets it when it opens the shop
 		HeroAnimator = new GameObject("hero").AddComponent<Animator>();
@@ -33,8 +33,8 @@ public class ShopScene
 		popUp.carSelectionObj = shopObj;
 		shop = shopObj.AddComponent<carSelection>();
 		shop.uiCamera = uiCamera;
-		shop.buttonTexture = new Sprite[] { new Sprite(), new Sprite() };
-		shop.buttonRenders = new Renderer[] { Button("previous", 80, 240), Button("next", 720, 240), Button("play", 400, 60), Button("buycar", 400, 60), Button("Mbutton", 620, 60), Button("Backbutoon", 60, 430) };
+		shop.buttonTexture = buttonTexture;
+		shop.buttonRenders = new Renderer[] { Button("previous", 80, 240, shopObj), Button("next", 720, 240, shopObj), Button("play", 400, 60, shopObj), Button("buycar", 400, 60, shopObj), Button("Mbutton", 620, 60, shopObj), Button("Backbutoon", 60, 430, shopObj) };
 		shop.playButton = shop.buttonRenders[2].gameObject;
 		shop.buyButton = shop.buttonRenders[3].gameObject;
 		shop.buyPopUp = buyPopUpObj;
@@ -170,21 +170,24 @@ public class ShopScene
 		return new GameObject(name).AddComponent<TextMesh>();
 	}
 
-	Renderer Button (string name, float x, float y)
+	Renderer Button (string name, float x, float y, GameObject screen)
 	{
 		GameObject button = new GameObject(name);
+		button.transform.parent = screen.transform;
 		BoxCollider box = button.AddComponent<BoxCollider>();
 		box.center = new Vector3(x, y, 10f);
 		box.size = new Vector3(120f, 60f, 1f);
 		buttons[name] = box.center;
 		SpriteRenderer render = button.AddComponent<SpriteRenderer>();
-		render.sprite = shop == null ? null : shop.buttonTexture[0];
+		render.sprite = buttonTexture[0];
 		return render;
 	}
 
 	public carSelection shop;
 	public GameObject shopObj, buyPopUpObj, InAPPMenu, loadingLevelObj, menuObj, coinsObj;
 	public Animator HeroAnimator;
+	//blank art for a button, normal and pressed
+	Sprite[] buttonTexture = new Sprite[] { new Sprite(), new Sprite() };
 	Dictionary<string, Vector3> buttons = new Dictionary<string, Vector3>();
 	string shownScreen;
 }

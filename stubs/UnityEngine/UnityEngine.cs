@@ -45,7 +45,7 @@ namespace UnityEngine
 		//Find sees active objects only
 		public static GameObject Find (string name)
 		{
-			return scene.Find(gameObject => gameObject.activeSelf && gameObject.name == name);
+			return scene.Find(gameObject => gameObject.activeInHierarchy && gameObject.name == name);
 		}
 
 		//Unity calls Awake, then OnEnable, on a script added to an active object
@@ -91,7 +91,7 @@ namespace UnityEngine
 		//calls the named method on every script of the object, as Unity does for Start and Update; not on inactive objects
 		public void SendMessage (string methodName)
 		{
-			if (activeSelf)
+			if (activeInHierarchy)
 			{
 				foreach (Component component in components.ToArray())
 				{
@@ -117,6 +117,12 @@ namespace UnityEngine
 			{
 				method.Invoke(component, null);
 			}
+		}
+
+		//active, and so are its parents
+		public bool activeInHierarchy
+		{
+			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public string name;
@@ -158,6 +164,7 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 localScale = new Vector3(1f, 1f, 1f);
+		public Transform parent;
 	}
 
 	public class Renderer : Component
@@ -243,7 +250,7 @@ namespace UnityEngine
 			foreach (GameObject gameObject in GameObject.scene)
 			{
 				BoxCollider box = gameObject.GetComponent<BoxCollider>();
-				if (box != null && gameObject.activeSelf
+				if (box != null && gameObject.activeInHierarchy
 					&& Math.Abs(ray.origin.x - box.center.x) <= box.size.x / 2
 					&& Math.Abs(ray.origin.y - box.center.y) <= box.size.y / 2)
 				{
