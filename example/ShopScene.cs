@@ -107,7 +107,7 @@ public class ShopScene
 		}
 	}
 
-	public string Screen ()
+	string Screen ()
 	{
 		List<string> open = new List<string>();
 		if (shopObj.activeSelf)
@@ -135,7 +135,7 @@ public class ShopScene
 		if (shopObj.activeSelf)
 		{
 			List<string> meshes = new List<string>();
-			for (int i = 0; i < 20; i++)
+			for (int i = 0; i < shop.carMeshObjs.Length; i++)
 			{
 				if (shop.carMeshObjs[i].activeSelf)
 				{
